@@ -1,0 +1,364 @@
+using System;
+using System.IO;
+using System.Collections;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Wordle
+{
+    /// <summary>
+    /// Plots history-file entries as crosses, with possible points on X and scored points on Y, one
+    /// colour per Add.
+    /// </summary>
+    public class HighScoreDialog : System.Windows.Forms.Form
+    {
+        public Hashtable highScores = null;
+        public ArrayList scoreHistory = null;
+
+        public const string HISTORYPATH = "wordle_history.txt";
+        public const string HISCOREPATH = "wordle_hiscores.txt";
+
+        Pen blackPen = new Pen(Color.Black), redPen = new Pen(Color.Red), bluePen = new Pen(Color.Blue), yellowPen = new Pen(Color.Yellow);
+        Brush whiteBrush = new SolidBrush(Color.White);
+        Color[] colors = new Color[] { Color.Blue, Color.Red, Color.Orange, Color.DarkGreen, Color.Aqua, Color.Black};
+        int colorCount = 0;
+
+        public Label[] poss;
+        public Label[] who;
+        public Label[] date;
+        public Label[] score;
+        private TabControl tabControl1;
+        private TabPage highScoresPage;
+        private TabPage historyPage;
+        private PictureBox pictureBox1;
+        private Label variant;
+        private ComboBox comboBox1;
+        private PictureBox historyPicture;
+        private Label label1;
+        int lastGameScore;
+        int lastGameMax;
+        private ComboBox userBox;
+        private ComboBox variantBox;
+        private Bitmap bmap;
+        private Button addButton;
+        private Button button1;
+
+        /// <summary>
+        /// player and variety must be items in players and varieties, or IndexOf gives -1 for that
+        /// combo.
+        /// </summary>
+        public HighScoreDialog(string player, string variety, ArrayList players, ArrayList varieties, int lastGameScore, int lastGameMax)
+        {
+            this.lastGameScore = lastGameScore;
+            this.lastGameMax = lastGameMax;
+
+            InitializeComponent();
+
+            comboBox1.SelectedIndex = 0;
+
+			#region Add the history graph
+			
+			// The plot is kept in an off-screen bitmap so points added later accumulate instead of
+			// being redrawn from scratch.
+			bmap = new Bitmap(historyPicture.Width, historyPicture.Height);
+			
+			Graphics graphicsTarget = Graphics.FromImage(bmap);
+			graphicsTarget.FillRectangle(whiteBrush, 0,0, historyPicture.Width, historyPicture.Height);
+			graphicsTarget.DrawRectangle(blackPen, 0,0,bmap.Width-1,bmap.Height-1);
+			graphicsTarget.Dispose();
+			historyPicture.Image = bmap;
+
+            #endregion
+
+            foreach (string s in players)
+            {
+                userBox.Items.Add(s);
+            }
+
+            userBox.SelectedIndex = userBox.Items.IndexOf(player);
+
+            foreach (string v in varieties)
+            {
+                variantBox.Items.Add(v);
+            }
+
+            variantBox.SelectedIndex = variantBox.Items.IndexOf(variety);
+
+            // Plots only the current player's games in the chosen style on open.
+            AddScoreHistory(player, BoggleRound.TranslateVariantName(variety));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(HighScoreDialog));
+            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.historyPage = new System.Windows.Forms.TabPage();
+            this.button1 = new System.Windows.Forms.Button();
+            this.addButton = new System.Windows.Forms.Button();
+            this.variantBox = new System.Windows.Forms.ComboBox();
+            this.userBox = new System.Windows.Forms.ComboBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.historyPicture = new System.Windows.Forms.PictureBox();
+            this.highScoresPage = new System.Windows.Forms.TabPage();
+            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.variant = new System.Windows.Forms.Label();
+            // 
+            // tabControl1
+            // 
+            this.tabControl1.Controls.Add(this.historyPage);
+            this.tabControl1.Controls.Add(this.highScoresPage);
+            this.tabControl1.SelectedIndex = 0;
+            this.tabControl1.Size = new System.Drawing.Size(250, 296);
+            // 
+            // historyPage
+            // 
+            this.historyPage.Controls.Add(this.button1);
+            this.historyPage.Controls.Add(this.addButton);
+            this.historyPage.Controls.Add(this.variantBox);
+            this.historyPage.Controls.Add(this.userBox);
+            this.historyPage.Controls.Add(this.label1);
+            this.historyPage.Controls.Add(this.historyPicture);
+            this.historyPage.Location = new System.Drawing.Point(4, 4);
+            this.historyPage.Size = new System.Drawing.Size(242, 270);
+            this.historyPage.Text = "Score History";
+            // 
+            // button1
+            // 
+            this.button1.Location = new System.Drawing.Point(189, 200);
+            this.button1.Size = new System.Drawing.Size(48, 20);
+            this.button1.Text = "Clear";
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            // 
+            // addButton
+            // 
+            this.addButton.Location = new System.Drawing.Point(192, 176);
+            this.addButton.Size = new System.Drawing.Size(40, 20);
+            this.addButton.Text = "Add";
+            this.addButton.Click += new System.EventHandler(this.addButton_Click);
+            // 
+            // variantBox
+            // 
+            this.variantBox.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
+            this.variantBox.Location = new System.Drawing.Point(104, 176);
+            this.variantBox.Size = new System.Drawing.Size(80, 21);
+            // 
+            // userBox
+            // 
+            this.userBox.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
+            this.userBox.Location = new System.Drawing.Point(8, 176);
+            this.userBox.Size = new System.Drawing.Size(88, 21);
+            // 
+            // label1
+            // 
+            this.label1.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
+            this.label1.Location = new System.Drawing.Point(8, 200);
+            this.label1.Size = new System.Drawing.Size(176, 64);
+            this.label1.Text = "The X axis is the possible number of points, and the Y axis is the number of poin" +
+                "ts scored. Different varieties are plotted in different colors.";
+            // 
+            // historyPicture
+            // 
+            this.historyPicture.Location = new System.Drawing.Point(8, 16);
+            this.historyPicture.Size = new System.Drawing.Size(224, 144);
+            // 
+            // highScoresPage
+            // 
+            this.highScoresPage.Controls.Add(this.comboBox1);
+            this.highScoresPage.Controls.Add(this.pictureBox1);
+            this.highScoresPage.Controls.Add(this.variant);
+            this.highScoresPage.Location = new System.Drawing.Point(4, 4);
+            this.highScoresPage.Size = new System.Drawing.Size(242, 270);
+            this.highScoresPage.Text = "High Scores";
+            // 
+            // comboBox1
+            // 
+            this.comboBox1.DisplayMember = "0";
+            this.comboBox1.Items.Add("Classic (4x4)");
+            this.comboBox1.Items.Add("Classic (5x5)");
+            this.comboBox1.Items.Add("Wordle");
+            this.comboBox1.Items.Add("PowerGrid");
+            this.comboBox1.Location = new System.Drawing.Point(149, 16);
+            this.comboBox1.Size = new System.Drawing.Size(88, 22);
+            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            // 
+            // pictureBox1
+            // 
+            this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
+            this.pictureBox1.Location = new System.Drawing.Point(5, 8);
+            this.pictureBox1.Size = new System.Drawing.Size(32, 32);
+            // 
+            // variant
+            // 
+            this.variant.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold);
+            this.variant.Location = new System.Drawing.Point(48, 16);
+            this.variant.Size = new System.Drawing.Size(96, 20);
+            this.variant.Text = "High Scores";
+            // 
+            // HighScoreDialog
+            // 
+            this.ClientSize = new System.Drawing.Size(250, 296);
+            this.Controls.Add(this.tabControl1);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Text = "High Scores";
+
+        }
+        #endregion
+
+        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            UpdateHighScores((string)comboBox1.Items[comboBox1.SelectedIndex]);
+        }
+
+        /// <summary>
+        /// Record layout: a variety line, then score, name, date and word, one per line; keys look
+        /// like "Classic (4x4)$$42", so one entry is kept per variety and score.
+        /// </summary>
+        protected void LoadHighScores()
+        {
+            highScores = new Hashtable();
+
+            try
+            {
+                StreamReader file = new StreamReader(HISCOREPATH);
+                string line = file.ReadLine();
+                while (line != null)
+                {
+                    int score = int.Parse(file.ReadLine());
+                    string name = file.ReadLine();
+                    string date = file.ReadLine();
+                    string word = file.ReadLine();
+
+                    highScores[line + "$$" + score] = new string[] { name, date, word };
+
+                    line = file.ReadLine();
+                }
+                file.Close();
+            } catch (Exception e) 
+            {
+                MessageBox.Show("Error loading high scores. Corrupted?");
+            }
+        }
+
+        protected void UpdateHighScores(string variety) 
+        {
+        }
+        /// <summary>
+        /// Appends one line, "code score possible user", which AddScoreHistory splits on spaces; a
+        /// user name containing a space has everything after its first word dropped by that read.
+        /// </summary>
+        public static bool ReportGameScore(string user, string varietycode, int score, int possible)
+        {
+            try
+            {
+                StreamWriter history = File.AppendText(HISTORYPATH);
+                history.WriteLine("" + varietycode + " " + score + " " + possible + " " + user);
+                history.Close();
+            } catch {
+                MessageBox.Show("Error writing history!");
+            }
+            return false;
+        }
+        public void AddScoreHistory(string userfilter, string variantfilter)
+        {
+            // Cycles through the six colours, wrapping back to the first after the last.
+            AddScoreHistory(userfilter, variantfilter, colors[colorCount++]);
+            if (colorCount >= colors.Length) colorCount = 0;
+        }
+        public void AddScoreHistory(string userfilter, string variantfilter, Color c)
+        {
+            Graphics graphicsTarget = Graphics.FromImage(bmap);
+
+            try
+            {
+                StreamReader file = new StreamReader(HISTORYPATH);
+                if (file == null) return;
+
+
+                // Fixed scale: 500 possible points spans the width and 100 scored spans the
+                // height; larger values are clamped to the edge.
+                int scoreMax = 100, timeMax = 500;
+
+                string line;
+                char[] delim = new char[] { ' ' };
+                while ((line = file.ReadLine()) != null)
+                {
+                    string[] vals = line.Split(delim);
+                    // Scores are parsed before filtering, so any malformed line stops the whole
+                    // plot and shows the error message.
+                    int score = int.Parse(vals[1]);
+                    int time = int.Parse(vals[2]);
+
+                    if (userfilter != "*" && userfilter != vals[3]) continue;
+                    if (variantfilter != "*" && variantfilter != vals[0]) continue;
+
+
+                    // With a 224-pixel-wide box, 250 possible maps to 224*250/500 = 112.
+                    int x = Math.Min(bmap.Width - 1, bmap.Width * time / timeMax);
+                    int y = Math.Min(bmap.Height - 1, bmap.Height - bmap.Height * score / scoreMax);
+
+                    // Keeps the cross off the border so DrawRectangle at x-1 and y-1 stays inside
+                    // the bitmap.
+                    x = Math.Max(1,x);
+                    y = Math.Max(1,y);
+
+                    Pen p = new Pen(c);
+
+                    graphicsTarget.DrawRectangle(p, x-1, y, 3, 1);
+                    graphicsTarget.DrawRectangle(p, x, y-1, 1, 3);
+                }
+                file.Close();
+
+                // mark most recent game
+                if (lastGameMax >= 0)
+                {
+                    int x = Math.Min(bmap.Width - 1, bmap.Width * lastGameMax / timeMax);
+                    int y = Math.Min(bmap.Height - 1, bmap.Height - bmap.Height * lastGameScore / scoreMax);
+
+                    x = Math.Max(1, x);
+                    y = Math.Max(1, y);
+
+                    graphicsTarget.DrawEllipse(redPen, x - 3, y - 3, 7, 7);
+                }
+
+                // make sure we don't lose the rectangle;
+                graphicsTarget.DrawRectangle(blackPen, 0, 0, bmap.Width - 1, bmap.Height - 1);
+                graphicsTarget.Dispose();
+                historyPicture.Invalidate();
+            } catch (Exception e) {
+                MessageBox.Show("Couldn't open history file", "Wordle");
+            }
+
+            
+        }
+
+        private void addButton_Click(object sender, EventArgs e)
+        {
+            string variant = BoggleRound.TranslateVariantName(variantBox.Text);
+
+            AddScoreHistory(userBox.Text, variant, colors[colorCount++]);
+            if (colorCount >= colors.Length) colorCount = 0;
+
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            // clear history
+            Graphics graphicsTarget = Graphics.FromImage(bmap);
+            graphicsTarget.FillRectangle(whiteBrush, 0, 0, bmap.Width, bmap.Height);
+            graphicsTarget.DrawRectangle(blackPen, 0, 0, bmap.Width - 1, bmap.Height - 1);
+            graphicsTarget.Dispose();
+            historyPicture.Invalidate();
+            // Restarts the colour sequence so the next series is blue again.
+            colorCount = 0;
+        }
+    }
+}
