@@ -63,7 +63,7 @@ namespace Wordle
 		protected int currentScore = 0;
 		protected int lastGameScore = -1;
 		protected int lastGameMax = -1;
-		protected string lastVariety = "C44"; // Classic 4x4: C44, C55: classic 5x5, W44: worlde 4x4, P55: PowerGrid 5x5
+		protected string lastVariety = "Classic (4x4)"; // a display name, as varietyName: "Classic (5x5)", "Wordle", "PowerGrid"
 
 		protected ArrayList players = null;
 		private MenuItem menuItem5;
@@ -348,6 +348,7 @@ namespace Wordle
 			// 
 			// BoggleForm 
 			// 
+			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Menu = this.mainMenu;
 			this.Text = "Wordle";
@@ -547,6 +548,17 @@ namespace Wordle
 			// The high score is recorded before the scoring dialog opens, so it is saved even if
 			// the player declines another round.
 			HighScoreDialog.ReportGameScore(currentPlayer, boggleRound.varietyCode, foundScore, foundScore+remainScore);
+			if(HighScoreDialog.IsHighScore(boggleRound.varietyName, foundScore)) {
+				string longestWord = "";
+				foreach(string word in gUsedWords)
+					if(word.Length > longestWord.Length)
+						longestWord = word;
+
+				NewHighScoreDialog hd = new NewHighScoreDialog();
+				hd.ShowDialog();
+				HighScoreDialog.SaveHighScore(boggleRound.varietyName, foundScore, hd.nameBox.Text, longestWord);
+				hd.Dispose();
+			}
 
       ScoringDialog sd = new ScoringDialog(boggleRound, gUsedWords, gRemainWords, foundScore, foundScore+remainScore);
 
@@ -662,6 +674,39 @@ namespace Wordle
 					return false;
 			}
 			return true;
+		}
+
+
+		// can the first wordlen bytes of word be traced on the board, each
+		// tile touching the one before and no tile used twice?
+		protected bool ContainsWord(ref byte[] word, int wordlen)
+		{
+			bool[,] used = new bool[boggleRound.width, boggleRound.height];
+			for(int y = 0; y < boggleRound.height; y++)
+				for(int x = 0; x < boggleRound.width; x++)
+					if(ContainsWordFrom(ref word, wordlen, 0, x, y, used))
+						return true;
+			return false;
+		}
+
+		// does the rest of the word, from off on, start at tile (x,y)?
+		protected bool ContainsWordFrom(ref byte[] word, int wordlen, int off, int x, int y, bool[,] used)
+		{
+			string letters = boggleRound.letters[x,y];
+			if(used[x,y] || !Matches(ref word, wordlen, off, ref letters))
+				return false;
+
+			off += letters.Length;
+			if(off == wordlen)
+				return true;
+
+			used[x,y] = true;
+			for(int x2 = Math.Max(0,x-1); x2 <= Math.Min(boggleRound.width-1,x+1); x2++)
+				for(int y2 = Math.Max(0,y-1); y2 <= Math.Min(boggleRound.height-1,y+1); y2++)
+					if(ContainsWordFrom(ref word, wordlen, off, x2, y2, used))
+						return true;
+			used[x,y] = false;
+			return false;
 		}
 
 

@@ -13,7 +13,7 @@ namespace Wordle
     /// </summary>
     public class HighScoreDialog : System.Windows.Forms.Form
     {
-        public Hashtable highScores = null;
+        public static Hashtable highScores = null;
         public ArrayList scoreHistory = null;
 
         public const string HISTORYPATH = "wordle_history.txt";
@@ -55,6 +55,7 @@ namespace Wordle
 
             InitializeComponent();
 
+            CreateHighScoreLabels();
             comboBox1.SelectedIndex = 0;
 
 			#region Add the history graph
@@ -222,9 +223,10 @@ namespace Wordle
         /// Record layout: a variety line, then score, name, date and word, one per line; keys look
         /// like "Classic (4x4)$$42", so one entry is kept per variety and score.
         /// </summary>
-        protected void LoadHighScores()
+        protected static void LoadHighScores()
         {
             highScores = new Hashtable();
+            if (!File.Exists(HISCOREPATH)) return; // no high score saved yet
 
             try
             {
@@ -250,6 +252,91 @@ namespace Wordle
 
         protected void UpdateHighScores(string variety) 
         {
+            LoadHighScores();
+            ArrayList best = BestScores(variety);
+            for (int i = 0; i < poss.Length; i++)
+            {
+                bool listed = i < best.Count;
+                string[] entry = listed ? (string[])highScores[variety + "$$" + best[i]] : new string[] { "", "", "" };
+                poss[i].Text = listed ? "" + (i + 1) : "";
+                who[i].Text = entry[0];
+                date[i].Text = entry[1];
+                score[i].Text = listed ? "" + best[i] : "";
+            }
+        }
+
+        /// <summary>
+        /// Ten rows of rank, name, date and score below the variety box.
+        /// </summary>
+        private void CreateHighScoreLabels()
+        {
+            poss = new Label[10];
+            who = new Label[10];
+            date = new Label[10];
+            score = new Label[10];
+            for (int i = 0; i < poss.Length; i++)
+            {
+                poss[i] = AddHighScoreLabel(8, i, 20);
+                who[i] = AddHighScoreLabel(28, i, 84);
+                date[i] = AddHighScoreLabel(112, i, 76);
+                score[i] = AddHighScoreLabel(188, i, 46);
+            }
+        }
+
+        private Label AddHighScoreLabel(int x, int row, int width)
+        {
+            Label l = new Label();
+            l.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
+            l.Bounds = new Rectangle(x, 48 + 20 * row, width, 20);
+            highScoresPage.Controls.Add(l);
+            return l;
+        }
+
+        /// <summary>
+        /// The scores of the variety's best ten entries in highScores, best first.
+        /// </summary>
+        protected static ArrayList BestScores(string variety)
+        {
+            ArrayList best = new ArrayList();
+            foreach (string key in highScores.Keys)
+            {
+                int split = key.LastIndexOf("$$");
+                if (key.Substring(0, split) == variety)
+                    best.Add(int.Parse(key.Substring(split + 2)));
+            }
+            best.Sort();
+            best.Reverse();
+            if (best.Count > 10) best.RemoveRange(10, best.Count - 10);
+            return best;
+        }
+
+        /// <summary>
+        /// A score above zero is a high score when it would enter its variety's best ten.
+        /// </summary>
+        public static bool IsHighScore(string variety, int score)
+        {
+            LoadHighScores();
+            ArrayList best = BestScores(variety);
+            return score > 0 && (best.Count < 10 || score > (int)best[best.Count - 1]);
+        }
+
+        /// <summary>
+        /// Appends an entry in the layout LoadHighScores reads.
+        /// </summary>
+        public static void SaveHighScore(string variety, int score, string name, string word)
+        {
+            try
+            {
+                StreamWriter file = File.AppendText(HISCOREPATH);
+                file.WriteLine(variety);
+                file.WriteLine(score);
+                file.WriteLine(name);
+                file.WriteLine(DateTime.Now.ToShortDateString());
+                file.WriteLine(word);
+                file.Close();
+            } catch {
+                MessageBox.Show("Error writing high scores!");
+            }
         }
         /// <summary>
         /// Appends one line, "code score possible user", which AddScoreHistory splits on spaces; a

@@ -14,7 +14,7 @@ namespace Wordle
 		/// <summary>
 		/// Starts as "Anonymous", so a name is present even if the player types nothing.
 		/// </summary>
-		private System.Windows.Forms.TextBox nameBox;
+		public System.Windows.Forms.TextBox nameBox;
 		private System.Windows.Forms.Button okayButton;
 		private System.Windows.Forms.PictureBox pictureBox1;
 		/// <summary>
@@ -76,6 +76,7 @@ namespace Wordle
 			// 
 			this.okayButton.Location = new System.Drawing.Point(160, 112);
 			this.okayButton.Text = "Hurrah!";
+			this.okayButton.Click += new System.EventHandler(this.okayButton_Click);
 			// 
 			// inputPanel
 			// 
@@ -99,5 +100,10 @@ namespace Wordle
 
 		}
 		#endregion
+
+		private void okayButton_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
 	}
 }

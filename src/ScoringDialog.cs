@@ -49,6 +49,46 @@ namespace Wordle
 		}
 
 		/// <summary>
+		/// Fills the word lists, the point labels and the histogram from the stored fields.
+		/// </summary>
+		private void Setup()
+		{
+			foreach(string word in foundWords)
+				foundWordsBox.Items.Add(word);
+			foreach(string word in missedWords)
+				unfoundWordsBox.Items.Add(word);
+
+			foundPointsLabel.Text = "Points: " + foundScore;
+			unfoundPointsLabel.Text = "Points: " + (maxScore - foundScore);
+			totalPointsLabel.Text = "Total Points: " + foundScore + " of " + maxScore;
+
+			int longest = round.minimumlength - 1;
+			foreach(string word in missedWords)
+				longest = System.Math.Max(longest, word.Length);
+			foreach(string word in foundWords)
+				longest = System.Math.Max(longest, word.Length);
+
+			// One column per word length, {found, all}, so red (found) stands in front of yellow.
+			Histogram histogram = new Histogram();
+			histogram.Bounds = new Rectangle(8, 8, 216, 192);
+			histogram.LowValue = 0;
+			histogram.HighValue = 0;
+			for(int length = round.minimumlength; length <= longest; length++)
+			{
+				double[] counts = new double[2];
+				foreach(string word in foundWords)
+					if(word.Length == length) counts[0]++;
+				counts[1] = counts[0];
+				foreach(string word in missedWords)
+					if(word.Length == length) counts[1]++;
+
+				histogram.Add("" + length, counts);
+				histogram.HighValue = System.Math.Max(histogram.HighValue, counts[1]);
+			}
+			histTab.Controls.Add(histogram);
+		}
+
+		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose( bool disposing )

@@ -93,9 +93,8 @@ namespace Wordle
             }
             
                  
-			// Divides by the longest name's length, so an empty name, or no columns at all,
-			// divides by zero.
-			int stringh = Math.Min(TextHeight * 2 / 3, width / maxTextLength * 2 / 3); // the amount of vertical show given to the header text
+			// An empty name, or no columns at all, counts as one character.
+			int stringh = Math.Min(TextHeight * 2 / 3, width / Math.Max(1, maxTextLength) * 2 / 3); // the amount of vertical show given to the header text
             Font font = new Font(FontFamily.GenericSansSerif, stringh, FontStyle.Regular);
 
             // write the name for each column
@@ -112,8 +111,8 @@ namespace Wordle
                 {
 
                     double v = vals[j];
-                    // Equal LowValue and HighValue divide by zero.
-                    int height = (int)((Height - TextHeight) * (v - LowValue) / (HighValue - LowValue));
+                    // Equal LowValue and HighValue draw no bar.
+                    int height = HighValue == LowValue ? 0 : (int)((Height - TextHeight) * (v - LowValue) / (HighValue - LowValue));
                     e.Graphics.FillRectangle(columnBrush[j],
                         width * i + margin, Height - TextHeight - height, left, height);
                                 
