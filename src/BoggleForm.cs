@@ -999,6 +999,7 @@ namespace Wordle
 				MenuItem i=this.playersItem.MenuItems[0];
 				i.Checked=true;
 				this.currentPlayer=i.Text;
+				playerLabel.Text="Player: "+currentPlayer;
 			}
 
 			// The separator and the edit item are re-added after the player items, because Clear

@@ -9,15 +9,18 @@ namespace Wordle.Tests
 {
 	public class BoggleFormTests
 	{
-		[Fact]
-		public void StartsFromPrefsWithItsPlayersInThePlayerMenu()
+		[Theory]
+		[InlineData("Bob", false, true)]
+		[InlineData("Cy", true, false)] // not among the players: the first one is taken
+		public void StartsFromPrefsWithItsPlayersInThePlayerMenu(string selected, bool annChecked, bool bobChecked)
 		{
-			BoggleForm form = Game.Form("USERS\n2\nAnn\nBob\nSELECTEDUSER\nBob\n", "cat");
+			BoggleForm form = Game.Form("USERS\n2\nAnn\nBob\nSELECTEDUSER\n" + selected + "\n", "cat");
 
 			Assert.Equal(new[] { "Game", "Player", "Help" }, form.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
 			MenuItem[] players = form.Menu.MenuItems[1].MenuItems.Cast<MenuItem>().ToArray();
 			Assert.Equal(new[] { "Ann", "Bob", "-", "Edit List..." }, players.Select(m => m.Text));
-			Assert.Equal(new[] { false, true }, players.Take(2).Select(m => m.Checked));
+			Assert.Equal(new[] { annChecked, bobChecked }, players.Take(2).Select(m => m.Checked));
+			Assert.Equal("Player: " + (annChecked ? "Ann" : "Bob"), ((Label)Game.Get(form, "playerLabel")).Text);
 			Assert.Equal("Ready", ((Label)Game.Get(form, "statusLabel")).Text);
 		}
 
