@@ -135,7 +135,7 @@ namespace Wordle
 
         DialogResult result = this.openFileDialog.ShowDialog();
         if(result != DialogResult.OK) {
-          Application.Exit();
+          Environment.Exit(0);
           return;
         }
         DICTIONARYPATH = this.openFileDialog.FileName;
@@ -438,8 +438,11 @@ namespace Wordle
 
 		private void FindSolutionsThreadProc()
 		{
-			this.hourGlass.Maximum = 10;
-			this.hourGlass.Value = 0;
+			// This runs on the solve thread, so the hourglass is reset through Invoke on the UI thread.
+			Invoke((MethodInvoker)delegate {
+				this.hourGlass.Maximum = 10;
+				this.hourGlass.Value = 0;
+			});
 
 			// Solving runs on a below-normal-priority thread so the UI keeps responding. The
 			// result replaces the solutions list wholesale and is never changed in place.
@@ -448,7 +451,8 @@ namespace Wordle
 			// Invoke blocks until StartNewGamePartTwo finishes on the UI thread. That includes the
 			// modal "Get Ready" box.
 			Invoke(new EventHandler(this.StartNewGamePartTwo));
-			this.solveThread = null;
+			// A new game started since then has its own solve thread, which is left in place.
+			System.Threading.Interlocked.CompareExchange(ref this.solveThread, null, System.Threading.Thread.CurrentThread);
 		}
 
 
@@ -477,7 +481,7 @@ namespace Wordle
 			TimeSpan solveTime = DateTime.Now.Subtract(this.findSolutionsStartTime);
 
 			// Clearing solveThread lets AbortCurrentGameIfAny accept a new game again. The solve
-			// thread clears it a second time once Invoke returns.
+			// thread clears it again once Invoke returns, unless a new game has started by then.
 			this.solveThread = null;
 
 
@@ -926,6 +930,7 @@ namespace Wordle
 
 			HighScoreDialog d = new HighScoreDialog(currentPlayer, this.lastVariety,playersList,sel,lastGameScore,lastGameMax);
 			d.ShowDialog();			
+			d.Dispose();
 		}
 
 		private void label1_ParentChanged(object sender, EventArgs e)
@@ -946,11 +951,12 @@ namespace Wordle
 			f.playerListBox.Text=s.ToString();
 
 			f.ShowDialog();
+			string players_text=f.playerListBox.Text;
+			f.Dispose();
 
 			if(!f.okayed)
 				return;
 
-			string players_text=f.playerListBox.Text;
 			// Splitting on both CR and LF yields empty entries between them. Those are dropped by
 			// the length check below.
 			string[] newPlayers=players_text.Split('\r','\n');
@@ -1086,6 +1092,7 @@ namespace Wordle
 			if(players.Count==0)
 				players.Add("Default");
 
+			UpdatePlayersMenu();
 			MenuItem selItem;
 			//Default to first if no player specified
 			if(currentPlayer==""){
@@ -1095,7 +1102,6 @@ namespace Wordle
 			}
 
 			playerLabel.Text="Player: "+currentPlayer;
-			UpdatePlayersMenu();
 		}
 
 		private void BoggleForm_Load(object sender, EventArgs e)

@@ -3,14 +3,15 @@ using System.IO;
 namespace Wordle
 {
     /// <summary>
-    /// Reads in 4096-byte blocks. The count Read returns is ignored, so past end of stream or after
-    /// a short read, stale bytes from the previous block are returned.
+    /// Reads in 4096-byte blocks, as many bytes as each Read returned; past end of stream ReadByte
+    /// throws EndOfStreamException.
     /// </summary>
     public class BufferedReader
     {
         protected Stream s;
         protected byte[] buffer;
         protected int pos;
+        protected int count;
 
         public BufferedReader(Stream s)
         {
@@ -23,16 +24,17 @@ namespace Wordle
 
         public byte ReadByte()
         {
-            if (pos >= buffer.Length)
+            if (pos >= count)
             {
                 Refill();
+                if (count == 0) throw new EndOfStreamException();
             }
             return buffer[pos++];
         }
 
         protected void Refill()
         {
-            s.Read(buffer, 0, buffer.Length);
+            count = s.Read(buffer, 0, buffer.Length);
             pos = 0;
         }
     }

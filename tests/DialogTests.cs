@@ -81,6 +81,16 @@ namespace Wordle.Tests
 		}
 
 		[Fact]
+		public void HurrahClosesTheNewHighScoreDialog()
+		{
+			NewHighScoreDialog d = new NewHighScoreDialog();
+			d.Show();
+			((Button)Game.Get(d, "okayButton")).PerformClick();
+
+			Assert.False(d.Visible);
+		}
+
+		[Fact]
 		public void OnlyAScoreThatEntersTheBestTenQualifies()
 		{
 			for (int s = 10; s < 20; s++)

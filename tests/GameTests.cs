@@ -25,6 +25,35 @@ namespace Wordle.Tests
 		}
 
 		[Fact]
+		public void NewGameIsSolvedOnItsThreadThenStartsAfterGetReady()
+		{
+			BoggleForm form = Game.Form(Game.Prefs, "cat");
+			form.Show();
+			// the Get Ready box is closed from its own modal loop
+			Timer getReady = new Timer { Interval = 200 };
+			getReady.Tick += delegate { Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.Close()); };
+			getReady.Start();
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				Game.Call(form, "classic4Item_Click", form, System.EventArgs.Empty);
+				System.DateTime end = System.DateTime.Now.AddSeconds(10);
+				while (!form.boggleRound.active && System.DateTime.Now < end)
+					Application.DoEvents();
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
+				getReady.Dispose();
+				form.Close();
+			}
+
+			Assert.True(form.boggleRound.active);
+			Assert.Equal("Go!", ((Label)Game.Get(form, "statusLabel")).Text);
+			Assert.Equal(180, form.hourGlass.Maximum);
+		}
+
+		[Fact]
 		public void TracedWordIsCheckedAndScored()
 		{
 			BoggleForm form = Game.Form(Game.Prefs, "quit", "the", "then");
@@ -92,6 +121,15 @@ namespace Wordle.Tests
 			File.WriteAllBytes(path, new byte[] { 0, (byte)'c', (byte)'a', (byte)'T', 2, (byte)'r', (byte)'T', 0, (byte)'d', (byte)'o', (byte)'G' });
 
 			Assert.Equal(new[] { "cat", "cart", "dog" }, Game.Words(path).Cast<string>());
+		}
+
+		[Fact]
+		public void BufferedReaderEndsWithItsStream()
+		{
+			BufferedReader reader = new BufferedReader(new MemoryStream(new byte[] { 1, 2 }));
+
+			Assert.Equal(new byte[] { 1, 2 }, new[] { reader.ReadByte(), reader.ReadByte() });
+			Assert.Throws<EndOfStreamException>(() => reader.ReadByte());
 		}
 
 		[Fact]
