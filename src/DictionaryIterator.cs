@@ -15,10 +15,11 @@ namespace Wordle
 
 		public static bool Setup( string path )
 		{
+			FileStream stream = null;
 			try
 			{
 				// Open the dictionary file.
-				FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
+				stream = new FileStream(path, FileMode.Open, FileAccess.Read);
 
 				// Read in the whole thing
 				blength = (int)stream.Length;
@@ -29,6 +30,7 @@ namespace Wordle
 			}
 			catch ( Exception )
 			{
+				if ( stream != null ) stream.Close();
 				return false;
 			}
 		}

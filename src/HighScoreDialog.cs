@@ -228,9 +228,10 @@ namespace Wordle
             highScores = new Hashtable();
             if (!File.Exists(HISCOREPATH)) return; // no high score saved yet
 
+            StreamReader file = null;
             try
             {
-                StreamReader file = new StreamReader(HISCOREPATH);
+                file = new StreamReader(HISCOREPATH);
                 string line = file.ReadLine();
                 while (line != null)
                 {
@@ -246,6 +247,7 @@ namespace Wordle
                 file.Close();
             } catch (Exception e) 
             {
+                if (file != null) file.Close();
                 MessageBox.Show("Error loading high scores. Corrupted?");
             }
         }
@@ -364,9 +366,10 @@ namespace Wordle
         {
             Graphics graphicsTarget = Graphics.FromImage(bmap);
 
+            StreamReader file = null;
             try
             {
-                StreamReader file = new StreamReader(HISTORYPATH);
+                file = new StreamReader(HISTORYPATH);
                 if (file == null) return;
 
 
@@ -401,6 +404,7 @@ namespace Wordle
 
                     graphicsTarget.DrawRectangle(p, x-1, y, 3, 1);
                     graphicsTarget.DrawRectangle(p, x, y-1, 1, 3);
+                    p.Dispose();
                 }
                 file.Close();
 
@@ -421,6 +425,8 @@ namespace Wordle
                 graphicsTarget.Dispose();
                 historyPicture.Invalidate();
             } catch (Exception e) {
+                if (file != null) file.Close();
+                graphicsTarget.Dispose();
                 MessageBox.Show("Couldn't open history file", "Wordle");
             }
 

@@ -134,6 +134,7 @@ namespace Wordle
 
             // add border
             e.Graphics.DrawRectangle(blackPen, 0, 0, Width - 1, Height - 1);
+            font.Dispose();
 		}
 
 	}
