@@ -335,7 +335,7 @@ namespace Wordle
 			this.playerLabel.Location = new System.Drawing.Point(141, 247);
 			this.playerLabel.Size = new System.Drawing.Size(123, 16);
 			this.playerLabel.Text = "Player: Dana";
-			this.playerLabel.ParentChanged += new EventHandler(label1_ParentChanged);
+			this.playerLabel.ParentChanged += new EventHandler(playerLabel_ParentChanged);
 			// 
 			// Controls 
 			// 
@@ -933,7 +933,7 @@ namespace Wordle
 			d.Dispose();
 		}
 
-		private void label1_ParentChanged(object sender, EventArgs e)
+		private void playerLabel_ParentChanged(object sender, EventArgs e)
 		{
 		
 		}
@@ -1053,30 +1053,28 @@ namespace Wordle
 
 			//Read file, line by line
 			try{
-				StreamReader fInB=new StreamReader(PREFSPATH);
-				string cfg="";
-
-				cfg=fInB.ReadToEnd();
+				StreamReader fIn=new StreamReader(PREFSPATH);
+				string cfg=fIn.ReadToEnd();
 				cfg=cfg.Replace("\r","");
 
-				string[] fIn=cfg.Split('\n');
-				fInB.Close();
+				string[] lines=cfg.Split('\n');
+				fIn.Close();
 
 
 				// File layout: "USERS", a count, that many names, then "SELECTEDUSER" and one
 				// name. Any other line is skipped.
-				for(int i=0; i<fIn.Length; ){
-					if(fIn[i]=="USERS"){
+				for(int i=0; i<lines.Length; ){
+					if(lines[i]=="USERS"){
 						// A missing or non-numeric count, or too few lines, throws here. The catch
 						// below then keeps whatever players were read so far.
-						int count=int.Parse(fIn[i+1]);
+						int count=int.Parse(lines[i+1]);
 						for(int x=0; x<count; x++){
-							players.Add(fIn[(i+2)+x]);
+							players.Add(lines[(i+2)+x]);
 						}
 						i+=(2+count);
 					}
-					else if(fIn[i]=="SELECTEDUSER"){
-						this.currentPlayer=fIn[i+1];
+					else if(lines[i]=="SELECTEDUSER"){
+						this.currentPlayer=lines[i+1];
 						i+=2;
 					}
 					else{

@@ -32,7 +32,7 @@ namespace Wordle
         private TabPage highScoresPage;
         private TabPage historyPage;
         private PictureBox pictureBox1;
-        private Label variant;
+        private Label titleLabel;
         private ComboBox comboBox1;
         private PictureBox historyPicture;
         private Label label1;
@@ -111,7 +111,7 @@ namespace Wordle
             this.highScoresPage = new System.Windows.Forms.TabPage();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.variant = new System.Windows.Forms.Label();
+            this.titleLabel = new System.Windows.Forms.Label();
             // 
             // tabControl1
             // 
@@ -175,7 +175,7 @@ namespace Wordle
             // 
             this.highScoresPage.Controls.Add(this.comboBox1);
             this.highScoresPage.Controls.Add(this.pictureBox1);
-            this.highScoresPage.Controls.Add(this.variant);
+            this.highScoresPage.Controls.Add(this.titleLabel);
             this.highScoresPage.Location = new System.Drawing.Point(4, 4);
             this.highScoresPage.Size = new System.Drawing.Size(242, 270);
             this.highScoresPage.Text = "High Scores";
@@ -197,12 +197,12 @@ namespace Wordle
             this.pictureBox1.Location = new System.Drawing.Point(5, 8);
             this.pictureBox1.Size = new System.Drawing.Size(32, 32);
             // 
-            // variant
+            // titleLabel
             // 
-            this.variant.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold);
-            this.variant.Location = new System.Drawing.Point(48, 16);
-            this.variant.Size = new System.Drawing.Size(96, 20);
-            this.variant.Text = "High Scores";
+            this.titleLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold);
+            this.titleLabel.Location = new System.Drawing.Point(48, 16);
+            this.titleLabel.Size = new System.Drawing.Size(96, 20);
+            this.titleLabel.Text = "High Scores";
             // 
             // HighScoreDialog
             // 
@@ -375,7 +375,7 @@ namespace Wordle
 
                 // Fixed scale: 500 possible points spans the width and 100 scored spans the
                 // height; larger values are clamped to the edge.
-                int scoreMax = 100, timeMax = 500;
+                int scoreMax = 100, possibleMax = 500;
 
                 string line;
                 char[] delim = new char[] { ' ' };
@@ -385,14 +385,14 @@ namespace Wordle
                     // Scores are parsed before filtering, so any malformed line stops the whole
                     // plot and shows the error message.
                     int score = int.Parse(vals[1]);
-                    int time = int.Parse(vals[2]);
+                    int possible = int.Parse(vals[2]);
 
                     if (userfilter != "*" && userfilter != vals[3]) continue;
                     if (variantfilter != "*" && variantfilter != vals[0]) continue;
 
 
                     // With a 224-pixel-wide box, 250 possible maps to 224*250/500 = 112.
-                    int x = Math.Min(bmap.Width - 1, bmap.Width * time / timeMax);
+                    int x = Math.Min(bmap.Width - 1, bmap.Width * possible / possibleMax);
                     int y = Math.Min(bmap.Height - 1, bmap.Height - bmap.Height * score / scoreMax);
 
                     // Keeps the cross off the border so DrawRectangle at x-1 and y-1 stays inside
@@ -411,7 +411,7 @@ namespace Wordle
                 // mark most recent game
                 if (lastGameMax >= 0)
                 {
-                    int x = Math.Min(bmap.Width - 1, bmap.Width * lastGameMax / timeMax);
+                    int x = Math.Min(bmap.Width - 1, bmap.Width * lastGameMax / possibleMax);
                     int y = Math.Min(bmap.Height - 1, bmap.Height - bmap.Height * lastGameScore / scoreMax);
 
                     x = Math.Max(1, x);

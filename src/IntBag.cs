@@ -18,15 +18,15 @@ namespace Wordle
 		public void Set( int v )
 		{
 			int j = v/8;
-			int eh = v & 7;
-			b[j] = (byte)(b[j] | (1 << eh));
+			int bit = v & 7;
+			b[j] = (byte)(b[j] | (1 << bit));
 		}
 
 		public bool Get( int v )
 		{
 			int j = v/8;
-			int eh = v & 7;
-			return ( b[j] & (1 << eh) ) != 0;
+			int bit = v & 7;
+			return ( b[j] & (1 << bit) ) != 0;
 												
 		}
 	}

@@ -78,12 +78,12 @@ namespace Wordle
             // Paint the background
             e.Graphics.FillRectangle(whiteBrush, 0,0, this.Width, this.Height);
 
-            int barWidth = columnNames.Count;
+            int columnCount = columnNames.Count;
             // Splits the width into one slot per column plus a spare one; each bar takes 80% of
             // its slot, centred.
-            int width = this.Width / (barWidth + 1); // the width of a bar
-            int left = width * 8 / 10; // the width of a bar, actually
-            int margin = (width - left) / 2;
+            int slotWidth = this.Width / (columnCount + 1);
+            int barWidth = slotWidth * 8 / 10;
+            int margin = (slotWidth - barWidth) / 2;
 
 
             int maxTextLength = 0; // the maximum number of characters in a category name
@@ -94,7 +94,7 @@ namespace Wordle
             
                  
 			// An empty name, or no columns at all, counts as one character.
-			int stringh = Math.Min(TextHeight * 2 / 3, width / Math.Max(1, maxTextLength) * 2 / 3); // the amount of vertical show given to the header text
+			int stringh = Math.Min(TextHeight * 2 / 3, slotWidth / Math.Max(1, maxTextLength) * 2 / 3); // the amount of vertical show given to the header text
             Font font = new Font(FontFamily.GenericSansSerif, stringh, FontStyle.Regular);
 
             // write the name for each column
@@ -104,7 +104,7 @@ namespace Wordle
                 double[] vals = (double[])columnValues[i];
 
                 SizeF z = e.Graphics.MeasureString(name, font);
-                e.Graphics.DrawString(name, font, blackBrush, width * i + margin + width/2 - z.Width/2F, Height - TextHeight/2 - z.Height/2F);
+                e.Graphics.DrawString(name, font, blackBrush, slotWidth * i + margin + slotWidth/2 - z.Width/2F, Height - TextHeight/2 - z.Height/2F);
 
                 
                 for (int j = vals.Length -1; j >= 0; j--)
@@ -114,7 +114,7 @@ namespace Wordle
                     // Equal LowValue and HighValue draw no bar.
                     int height = HighValue == LowValue ? 0 : (int)((Height - TextHeight) * (v - LowValue) / (HighValue - LowValue));
                     e.Graphics.FillRectangle(columnBrush[j],
-                        width * i + margin, Height - TextHeight - height, left, height);
+                        slotWidth * i + margin, Height - TextHeight - height, barWidth, height);
                                 
                 }
             }

@@ -31,14 +31,14 @@ namespace Wordle
 
             // White height in pixels; for Height 100, Value 30 and Maximum 120, 100 - 25 = 75,
             // which is clamped to stay within the border.
-            int ratio = Height - Height * CurValue / MaxValue;
-            if (ratio > Height - 2) ratio = Height - 2;
-            if (ratio < 0) ratio = 0;
+            int whiteHeight = Height - Height * CurValue / MaxValue;
+            if (whiteHeight > Height - 2) whiteHeight = Height - 2;
+            if (whiteHeight < 0) whiteHeight = 0;
 
 
-			e.Graphics.FillRectangle(whiteBrush, 1,1, Width-2, ratio);
-            e.Graphics.FillRectangle(redBrush, 1, ratio+1,
-                                     Width - 2, Height - 2 - ratio);
+			e.Graphics.FillRectangle(whiteBrush, 1,1, Width-2, whiteHeight);
+            e.Graphics.FillRectangle(redBrush, 1, whiteHeight+1,
+                                     Width - 2, Height - 2 - whiteHeight);
                                      
 			e.Graphics.DrawRectangle(blackPen, 0,0,Width-1,Height-1);
 			
