@@ -11,8 +11,8 @@ namespace Wordle
 {
 	public partial class BoggleForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem gameItem;
+		private System.Windows.Forms.MenuItem highscoreSeparateItem;
 		private System.Windows.Forms.MenuItem quitItem;
 		private System.Windows.Forms.ListBox foundWordsBox;
 		private System.Windows.Forms.MainMenu mainMenu;
@@ -27,7 +27,7 @@ namespace Wordle
 		private System.Windows.Forms.OpenFileDialog openFileDialog;
 		public BoggleRound boggleRound;
 		protected ArrayList solutions;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem helpItem;
 		private System.Windows.Forms.MenuItem aboutItem;
 		private MenuItem helpScoringItem;
 		private MenuItem wordle4Item;
@@ -66,7 +66,7 @@ namespace Wordle
 		protected string lastVariety = "Classic (4x4)"; // a display name, as varietyName: "Classic (5x5)", "Wordle", "PowerGrid"
 
 		protected ArrayList players = null;
-		private MenuItem menuItem5;
+		private MenuItem quitSeparateItem;
 		private MenuItem highscoreItem;
 		private Label playerLabel;
 		private MenuItem editPlayersItem;
@@ -173,20 +173,20 @@ namespace Wordle
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BoggleForm));
 			this.mainMenu = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.gameItem = new System.Windows.Forms.MenuItem();
 			this.newItem = new System.Windows.Forms.MenuItem();
 			this.classic4Item = new System.Windows.Forms.MenuItem();
 			this.classic5Item = new System.Windows.Forms.MenuItem();
 			this.wordle4Item = new System.Windows.Forms.MenuItem();
 			this.powerGridItem = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
+			this.highscoreSeparateItem = new System.Windows.Forms.MenuItem();
 			this.highscoreItem = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
+			this.quitSeparateItem = new System.Windows.Forms.MenuItem();
 			this.quitItem = new System.Windows.Forms.MenuItem();
 			this.playersItem = new System.Windows.Forms.MenuItem();
 			this.separateItem = new System.Windows.Forms.MenuItem();
 			this.editPlayersItem = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.helpItem = new System.Windows.Forms.MenuItem();
 			this.aboutItem = new System.Windows.Forms.MenuItem();
 			this.helpScoringItem = new System.Windows.Forms.MenuItem();
 			this.foundWordsBox = new System.Windows.Forms.ListBox();
@@ -200,18 +200,18 @@ namespace Wordle
 			// 
 			// mainMenu 
 			// 
-			this.mainMenu.MenuItems.Add(this.menuItem1);
+			this.mainMenu.MenuItems.Add(this.gameItem);
 			this.mainMenu.MenuItems.Add(this.playersItem);
-			this.mainMenu.MenuItems.Add(this.menuItem2);
+			this.mainMenu.MenuItems.Add(this.helpItem);
 			// 
-			// menuItem1 
+			// gameItem 
 			// 
-			this.menuItem1.MenuItems.Add(this.newItem);
-			this.menuItem1.MenuItems.Add(this.menuItem4);
-			this.menuItem1.MenuItems.Add(this.highscoreItem);
-			this.menuItem1.MenuItems.Add(this.menuItem5);
-			this.menuItem1.MenuItems.Add(this.quitItem);
-			this.menuItem1.Text = "Game";
+			this.gameItem.MenuItems.Add(this.newItem);
+			this.gameItem.MenuItems.Add(this.highscoreSeparateItem);
+			this.gameItem.MenuItems.Add(this.highscoreItem);
+			this.gameItem.MenuItems.Add(this.quitSeparateItem);
+			this.gameItem.MenuItems.Add(this.quitItem);
+			this.gameItem.Text = "Game";
 			// 
 			// newItem 
 			// 
@@ -241,18 +241,18 @@ namespace Wordle
 			this.powerGridItem.Text = "PowerGrid (5x5)";
 			this.powerGridItem.Click += new System.EventHandler(this.powerGridItem_Click);
 			// 
-			// menuItem4 
+			// highscoreSeparateItem 
 			// 
-			this.menuItem4.Text = "-";
+			this.highscoreSeparateItem.Text = "-";
 			// 
 			// highscoreItem 
 			// 
 			this.highscoreItem.Text = "High Scores...";
 			this.highscoreItem.Click += new System.EventHandler(this.highscoreItem_Click);
 			// 			
-			// menuItem5
+			// quitSeparateItem
 			// 
-			this.menuItem5.Text = "-";
+			this.quitSeparateItem.Text = "-";
 			// 
 			// quitItem 
 			// 
@@ -274,11 +274,11 @@ namespace Wordle
 			this.editPlayersItem.Text = "Edit List...";
 			this.editPlayersItem.Click += new System.EventHandler(this.editPlayersItem_Click);
 			// 
-			// menuItem2 
+			// helpItem 
 			// 
-			this.menuItem2.MenuItems.Add(this.aboutItem);
-			this.menuItem2.MenuItems.Add(this.helpScoringItem);
-			this.menuItem2.Text = "Help";
+			this.helpItem.MenuItems.Add(this.aboutItem);
+			this.helpItem.MenuItems.Add(this.helpScoringItem);
+			this.helpItem.Text = "Help";
 			// 
 			// aboutItem 
 			// 

@@ -28,12 +28,12 @@ namespace Wordle
         public Label[] who;
         public Label[] date;
         public Label[] score;
-        private TabControl tabControl1;
+        private TabControl tabControl;
         private TabPage highScoresPage;
         private TabPage historyPage;
         private PictureBox pictureBox1;
         private Label titleLabel;
-        private ComboBox comboBox1;
+        private ComboBox highScoreVarietyBox;
         private PictureBox historyPicture;
         private Label label1;
         int lastGameScore;
@@ -42,7 +42,7 @@ namespace Wordle
         private ComboBox variantBox;
         private Bitmap bmap;
         private Button addButton;
-        private Button button1;
+        private Button clearButton;
 
         /// <summary>
         /// player and variety must be items in players and varieties, or IndexOf gives -1 for that
@@ -56,7 +56,7 @@ namespace Wordle
             InitializeComponent();
 
             CreateHighScoreLabels();
-            comboBox1.SelectedIndex = 0;
+            highScoreVarietyBox.SelectedIndex = 0;
 
 			#region Add the history graph
 			
@@ -100,29 +100,29 @@ namespace Wordle
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(HighScoreDialog));
-            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.tabControl = new System.Windows.Forms.TabControl();
             this.historyPage = new System.Windows.Forms.TabPage();
-            this.button1 = new System.Windows.Forms.Button();
+            this.clearButton = new System.Windows.Forms.Button();
             this.addButton = new System.Windows.Forms.Button();
             this.variantBox = new System.Windows.Forms.ComboBox();
             this.userBox = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
             this.historyPicture = new System.Windows.Forms.PictureBox();
             this.highScoresPage = new System.Windows.Forms.TabPage();
-            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.highScoreVarietyBox = new System.Windows.Forms.ComboBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.titleLabel = new System.Windows.Forms.Label();
             // 
-            // tabControl1
+            // tabControl
             // 
-            this.tabControl1.Controls.Add(this.historyPage);
-            this.tabControl1.Controls.Add(this.highScoresPage);
-            this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(250, 296);
+            this.tabControl.Controls.Add(this.historyPage);
+            this.tabControl.Controls.Add(this.highScoresPage);
+            this.tabControl.SelectedIndex = 0;
+            this.tabControl.Size = new System.Drawing.Size(250, 296);
             // 
             // historyPage
             // 
-            this.historyPage.Controls.Add(this.button1);
+            this.historyPage.Controls.Add(this.clearButton);
             this.historyPage.Controls.Add(this.addButton);
             this.historyPage.Controls.Add(this.variantBox);
             this.historyPage.Controls.Add(this.userBox);
@@ -132,12 +132,12 @@ namespace Wordle
             this.historyPage.Size = new System.Drawing.Size(242, 270);
             this.historyPage.Text = "Score History";
             // 
-            // button1
+            // clearButton
             // 
-            this.button1.Location = new System.Drawing.Point(189, 200);
-            this.button1.Size = new System.Drawing.Size(48, 20);
-            this.button1.Text = "Clear";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.clearButton.Location = new System.Drawing.Point(189, 200);
+            this.clearButton.Size = new System.Drawing.Size(48, 20);
+            this.clearButton.Text = "Clear";
+            this.clearButton.Click += new System.EventHandler(this.clearButton_Click);
             // 
             // addButton
             // 
@@ -173,23 +173,23 @@ namespace Wordle
             // 
             // highScoresPage
             // 
-            this.highScoresPage.Controls.Add(this.comboBox1);
+            this.highScoresPage.Controls.Add(this.highScoreVarietyBox);
             this.highScoresPage.Controls.Add(this.pictureBox1);
             this.highScoresPage.Controls.Add(this.titleLabel);
             this.highScoresPage.Location = new System.Drawing.Point(4, 4);
             this.highScoresPage.Size = new System.Drawing.Size(242, 270);
             this.highScoresPage.Text = "High Scores";
             // 
-            // comboBox1
+            // highScoreVarietyBox
             // 
-            this.comboBox1.DisplayMember = "0";
-            this.comboBox1.Items.Add("Classic (4x4)");
-            this.comboBox1.Items.Add("Classic (5x5)");
-            this.comboBox1.Items.Add("Wordle");
-            this.comboBox1.Items.Add("PowerGrid");
-            this.comboBox1.Location = new System.Drawing.Point(149, 16);
-            this.comboBox1.Size = new System.Drawing.Size(88, 22);
-            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.highScoreVarietyBox.DisplayMember = "0";
+            this.highScoreVarietyBox.Items.Add("Classic (4x4)");
+            this.highScoreVarietyBox.Items.Add("Classic (5x5)");
+            this.highScoreVarietyBox.Items.Add("Wordle");
+            this.highScoreVarietyBox.Items.Add("PowerGrid");
+            this.highScoreVarietyBox.Location = new System.Drawing.Point(149, 16);
+            this.highScoreVarietyBox.Size = new System.Drawing.Size(88, 22);
+            this.highScoreVarietyBox.SelectedIndexChanged += new System.EventHandler(this.highScoreVarietyBox_SelectedIndexChanged);
             // 
             // pictureBox1
             // 
@@ -207,16 +207,16 @@ namespace Wordle
             // HighScoreDialog
             // 
             this.ClientSize = new System.Drawing.Size(250, 296);
-            this.Controls.Add(this.tabControl1);
+            this.Controls.Add(this.tabControl);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Text = "High Scores";
 
         }
         #endregion
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void highScoreVarietyBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            UpdateHighScores((string)comboBox1.Items[comboBox1.SelectedIndex]);
+            UpdateHighScores((string)highScoreVarietyBox.Items[highScoreVarietyBox.SelectedIndex]);
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace Wordle
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void clearButton_Click(object sender, EventArgs e)
         {
             // clear history
             Graphics graphicsTarget = Graphics.FromImage(bmap);

@@ -24,8 +24,8 @@ namespace Wordle
 		/// accepted.
 		/// </summary>
 		public bool okayed = true;
-		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MainMenu mainMenu;
+		private System.Windows.Forms.MenuItem okayItem;
 
 		public PlayerListForm()
 		{
@@ -57,8 +57,8 @@ namespace Wordle
 			this.okayButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.inputPanel = new Microsoft.WindowsCE.Forms.InputPanel();
-			this.mainMenu1 = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.mainMenu = new System.Windows.Forms.MainMenu();
+			this.okayItem = new System.Windows.Forms.MenuItem();
 			// 
 			// playerListBox
 			// 
@@ -90,14 +90,14 @@ namespace Wordle
 			// 
 			this.inputPanel.Enabled = true;
 			// 
-			// mainMenu1
+			// mainMenu
 			// 
-			this.mainMenu1.MenuItems.Add(this.menuItem1);
+			this.mainMenu.MenuItems.Add(this.okayItem);
 			// 
-			// menuItem1
+			// okayItem
 			// 
-			this.menuItem1.Text = "Okay";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.okayItem.Text = "Okay";
+			this.okayItem.Click += new System.EventHandler(this.okayItem_Click);
 			// 
 			// PlayerListForm
 			// 
@@ -106,7 +106,7 @@ namespace Wordle
 			this.Controls.Add(this.okayButton);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.playerListBox);
-			this.Menu = this.mainMenu1;
+			this.Menu = this.mainMenu;
 			this.Text = "Wordle Players";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.PlayerListForm_Closing);
 
@@ -125,7 +125,7 @@ namespace Wordle
 			this.Close();
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void okayItem_Click(object sender, System.EventArgs e)
 		{
 			okayed = true;
 			this.Close();

@@ -73,7 +73,7 @@ namespace Wordle.Tests
 			HighScoreDialog.SaveHighScore("PowerGrid", 7, "Cy", "horse");
 
 			HighScoreDialog d = Open("Ann", "Wordle");
-			((ComboBox)Game.Get(d, "comboBox1")).SelectedIndex = 2; // Wordle
+			((ComboBox)Game.Get(d, "highScoreVarietyBox")).SelectedIndex = 2; // Wordle
 
 			Assert.Equal(new[] { "1", "2", "" }, d.poss.Take(3).Select(l => l.Text));
 			Assert.Equal(new[] { "Bob", "Ann", "" }, d.who.Take(3).Select(l => l.Text));
