@@ -839,9 +839,6 @@ namespace Wordle
 
 		private string ByteArrayToString(byte[] word, int wordlen)
 		{
-			if(wordlen < wordlen)
-				word[wordlen] = 0;
-
 			StringBuilder sb =  new StringBuilder();
 			for(int i = 0; i < wordlen; i++)
 				sb.Append((char)word[i]);
@@ -1091,12 +1088,10 @@ namespace Wordle
 				players.Add("Default");
 
 			UpdatePlayersMenu();
-			MenuItem selItem;
 			//Default to first if no player specified
 			if(currentPlayer==""){
 				this.currentPlayer=(string)players[0];
-				selItem = playersItem.MenuItems[0];
-				selItem.Checked=true;
+				playersItem.MenuItems[0].Checked=true;
 			}
 
 			playerLabel.Text="Player: "+currentPlayer;

@@ -54,8 +54,7 @@ namespace Wordle
 				do
 				{
 					c = b[inpos++];
-					byte cl = (byte)(c | 32);
-					word[wordlen++] = cl;
+					word[wordlen++] = (byte)(c | 32);
 				}
 				while ( c == (c|32) );
 				return wordlen > 0;

@@ -245,7 +245,7 @@ namespace Wordle
                     line = file.ReadLine();
                 }
                 file.Close();
-            } catch (Exception e) 
+            } catch (Exception) 
             {
                 if (file != null) file.Close();
                 MessageBox.Show("Error loading high scores. Corrupted?");
@@ -424,7 +424,7 @@ namespace Wordle
                 graphicsTarget.DrawRectangle(blackPen, 0, 0, bmap.Width - 1, bmap.Height - 1);
                 graphicsTarget.Dispose();
                 historyPicture.Invalidate();
-            } catch (Exception e) {
+            } catch (Exception) {
                 if (file != null) file.Close();
                 graphicsTarget.Dispose();
                 MessageBox.Show("Couldn't open history file", "Wordle");

@@ -66,8 +66,8 @@ namespace Wordle
             this.width = 4;
             this.height = 4;
 
-            // Indexed [row, column] here, while the other rounds fill letters[x, y]; a 4x4 grid is
-            // square, so both read the same.
+            // Indexed letters[x, y] like the other rounds, so each inner array is a column of the
+            // board and the rows read across it.
             this.letters = new string[4,4] {{"W","L","B","L"},
                         {"O","E","Y","S"},
                         {"R","1","E","O"},
@@ -138,7 +138,7 @@ namespace Wordle
 			}
 
             varietyName = "Classic (" + width + "x" + height + ")";
-            varietyCode = "C" + width + "" + height;
+            varietyCode = "C" + width + height;
 			seconds = 180; // three minutes; standard
 
            // customized for 4x4 boards
